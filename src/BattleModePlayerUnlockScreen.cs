@@ -1,0 +1,7 @@
+public class BattleModePlayerUnlockScreen : UFEScreen
+{
+	public virtual void GoToCharacterSelectionScreen()
+	{
+		UFE.StartCharacterSelectionScreen();
+	}
+}
