@@ -37,14 +37,21 @@ public static class Example
 		input.horizontalAxis.buttonDown = false;
 	}
 
+	static void Print(DefaultBattleModePlayerUnlockScreen screen)
+	{
+		Sprite portrait = screen.screenshotBMPlayer.sprite;
+		Console.WriteLine(screen.nameBMPlayer.text + " | " + screen.requiredCoinsText.text + " | " + screen.totalCoinsText.text
+			+ " | " + portrait.texture.name + ", pivot (" + portrait.pivot.x + ", " + portrait.pivot.y + ")");
+	}
+
 	public static void Main()
 	{
 		DefaultBattleModePlayerUnlockScreen screen = Open();
-		for (string command = "show"; command != null; command = Console.ReadLine())
+		Print(screen);
+		for (string command; (command = Console.ReadLine()) != null; )
 		{
 			switch (command.Trim())
 			{
-				case "show": break;
 				case "next": screen.NextBMPlayer(); break;
 				case "previous": screen.PreviousBMPlayer(); break;
 				case "buy": screen.OnBuyPlayer(); break;
@@ -54,9 +61,7 @@ public static class Example
 				case "right2": Stick(screen, UFE.GetPlayer2Controller(), 1); break;
 				default: Console.WriteLine("Commands: next, previous, buy, left, right, left2, right2"); continue;
 			}
-			Sprite portrait = screen.screenshotBMPlayer.sprite;
-			Console.WriteLine(screen.nameBMPlayer.text + " | " + screen.requiredCoinsText.text + " | " + screen.totalCoinsText.text
-				+ " | " + portrait.texture.name + ", pivot (" + portrait.pivot.x + ", " + portrait.pivot.y + ")");
+			Print(screen);
 		}
 	}
 }
