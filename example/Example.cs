@@ -41,7 +41,7 @@ public static class Example
 	{
 		Sprite portrait = screen.screenshotBMPlayer.sprite;
 		Console.WriteLine(screen.nameBMPlayer.text + " | " + screen.requiredCoinsText.text + " | " + screen.totalCoinsText.text
-			+ " | " + portrait.texture.name + ", pivot (" + portrait.pivot.x + ", " + portrait.pivot.y + ")");
+			+ (portrait == null ? "" : " | " + portrait.texture.name + ", pivot (" + portrait.pivot.x + ", " + portrait.pivot.y + ")"));
 	}
 
 	public static void Main()

@@ -43,8 +43,10 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
 
 
         totalCoinsText.text = "Total Coins : " + GLOBALS.totalCoins.ToString();
-        // Start shows the first locked fighter, so it needs at least one entry in the remaining
-        // list; the pivot is half the texture size in pixels, e.g. 256x256 gives (128, 128).
+        // Start shows the first locked fighter; once all sixteen are bought there is none to show.
+        // The pivot is half the texture size in pixels, e.g. 256x256 gives (128, 128).
+        if (BMRemainingPlayerList.Count == 0)
+            return;
         screenshotBMPlayer.sprite = Sprite.Create(BMRemainingPlayerList[0].profilePictureBMUnlockSlot, new Rect(0, 0, BMRemainingPlayerList[0].profilePictureBMUnlockSlot.width, BMRemainingPlayerList[0].profilePictureBMUnlockSlot.height),
             new Vector2(0.5f * BMRemainingPlayerList[0].profilePictureBMUnlockSlot.width, 0.5f * BMRemainingPlayerList[0].profilePictureBMUnlockSlot.height));
         nameBMPlayer.text = BMRemainingPlayerList[0].characterName;
@@ -62,6 +64,8 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
         {
             UFE.PlaySound(moveCursorSound);
         }
+        if (BMRemainingPlayerList.Count == 0)
+            return;
         // The index stops at the last locked fighter rather than wrapping around.
         if (BMPlayerScrollingIndx < this.BMRemainingPlayerList.Count - 1)
         {
@@ -81,6 +85,8 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
 		if (moveCursorSound != null){
             UFE.PlaySound(moveCursorSound);
         }
+        if (BMRemainingPlayerList.Count == 0)
+            return;
         // The index stops at zero, so pressing left on the first fighter redraws the same one.
         if (this.BMPlayerScrollingIndx != 0){
 			this.BMPlayerScrollingIndx = this.BMPlayerScrollingIndx - 1;}
@@ -96,6 +102,8 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
 
 	public void OnBuyPlayer()
 	{
+		if (BMRemainingPlayerList.Count == 0)
+			return;
         // Coins are reloaded from storage before the check so the price is compared with the saved
         // balance rather than whatever the global held.
         GLOBALS.totalCoins=PlayerPrefs.GetInt("totalCoins");

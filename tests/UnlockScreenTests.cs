@@ -55,6 +55,12 @@ public class UnlockScreenTests
 		Assert.Equal("Total Coins : 30", screen.totalCoinsText.text);
 		Assert.Equal(new Vector2(128, 128), screen.screenshotBMPlayer.sprite.pivot);
 		Assert.Equal(new Rect(0, 0, 256, 256), screen.screenshotBMPlayer.sprite.rect);
+
+		Save(0, Enumerable.Range(49, 16).ToArray());
+		screen = Example.Open();
+		string printed = Printed(() => { screen.NextBMPlayer(); screen.PreviousBMPlayer(); screen.OnBuyPlayer(); });
+		Assert.Equal("Total Coins : 30", screen.totalCoinsText.text);
+		Assert.DoesNotContain("Screen:", printed);
 	}
 
 	[Fact]
