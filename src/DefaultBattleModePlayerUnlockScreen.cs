@@ -29,8 +29,7 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
         // for sale.
         for (int i = 49; i <= 64; i++)
         {
-            string str = "BM_Unlocked_Player_" + i.ToString();
-            if (PlayerPrefs.GetInt(str) == 1)
+            if (PlayerPrefs.GetInt("BM_Unlocked_Player_" + i) == 1)
             {
                 BMUnlockedPlayerList.Add(UFE.config.characters[i]);
             }
@@ -42,7 +41,7 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
          }
 
 
-        totalCoinsText.text = "Total Coins : " + GLOBALS.totalCoins.ToString();
+        totalCoinsText.text = "Total Coins : " + GLOBALS.totalCoins;
         // Start shows the first locked fighter; once all sixteen are bought there is none to show.
         // The pivot is half the texture size in pixels, e.g. 256x256 gives (128, 128).
         if (BMRemainingPlayerList.Count == 0)
