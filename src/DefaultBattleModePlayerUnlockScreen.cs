@@ -203,14 +203,14 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
         AbstractInputController input2 = UFE.GetPlayer2Controller();
         
         float player1hAxis = input1.GetAxisRaw(input1.horizontalAxis);
-        bool player1Left = input1.GetButtonDown(input1.horizontalAxis);
+        bool player1Pressed = input1.GetButtonDown(input1.horizontalAxis);
 
         float player2hAxis = input2.GetAxisRaw(input2.horizontalAxis);
-        bool player2Left = input2.GetButtonDown(input2.horizontalAxis);
+        bool player2Pressed = input2.GetButtonDown(input2.horizontalAxis);
 
         // A positive axis moves back through the list and a negative one moves forward; only the
         // frame the button goes down counts, so holding the stick steps once.
-        if (player1Left)
+        if (player1Pressed)
         {
             if (player1hAxis > 0)
                 PreviousBMPlayer();
@@ -218,7 +218,7 @@ public class DefaultBattleModePlayerUnlockScreen : BattleModePlayerUnlockScreen
                 NextBMPlayer();
         }
         // Either player may browse, and if both press in the same frame the index moves twice.
-        if (player2Left)
+        if (player2Pressed)
         {
             if (player2hAxis > 0)
                 PreviousBMPlayer();
